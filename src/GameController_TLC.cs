@@ -167,7 +167,7 @@ public class GameController_TLC : MonoBehaviour
 			// Only levels 3 to 5 use the delayed activation list.
 			Invoke("AciveAfter2Secs",2f);
 		}
-		AdsManager.SharedObject().HideBanner();
+		AdsManager.Instance.hideBanner();
 
 		// GA
 		if(Application.loadedLevelName == "Level1_TLC")
@@ -468,8 +468,8 @@ public class GameController_TLC : MonoBehaviour
 				// shows none.
 				if(PlayerPrefs.GetString("AdsFree")=="False")
 				{
-					AdsManager.SharedObject().ShowBanner();
-					HZInterstitialAd.show("default");
+					AdsManager.Instance.showBanner();
+					AdsManager.Instance.ShowInterstitail();
 				}
 				Time.timeScale = 0;
 				
@@ -477,7 +477,7 @@ public class GameController_TLC : MonoBehaviour
 			else
 			{
 				Time.timeScale = 1;
-				AdsManager.SharedObject().HideBanner();
+				AdsManager.Instance.hideBanner();
 			}
 			clickSound();
 
@@ -527,15 +527,15 @@ public class GameController_TLC : MonoBehaviour
 				{
 					if(PlayerPrefs.GetString("AdsFree")=="False")
 					{
-						AdsManager.SharedObject().ShowBanner();
-						HZInterstitialAd.show("default");
+						AdsManager.Instance.showBanner();
+						AdsManager.Instance.ShowInterstitail();
 					}
 					Time.timeScale = 0;
 				}
 				else
 				{
 					Time.timeScale = 1;
-					AdsManager.SharedObject().HideBanner();
+					AdsManager.Instance.hideBanner();
 				}
 				clickSound();
 				if(isPaused)
@@ -627,8 +627,8 @@ public class GameController_TLC : MonoBehaviour
 
 			if(PlayerPrefs.GetString("AdsFree")=="False")
 			{
-				AdsManager.SharedObject().ShowBanner();
-				HZInterstitialAd.show("default");
+				AdsManager.Instance.showBanner();
+				AdsManager.Instance.ShowInterstitail();
 			}
 
 			// GA event
@@ -774,8 +774,8 @@ public class GameController_TLC : MonoBehaviour
 	{
 		if(PlayerPrefs.GetString("AdsFree")=="False")
 		{
-			AdsManager.SharedObject().ShowBanner();
-			HZInterstitialAd.show("default");
+			AdsManager.Instance.showBanner();
+			AdsManager.Instance.ShowInterstitail();
 		}
 	}
 }

@@ -808,14 +808,15 @@ public class MissionManager : MonoBehaviour {
         }
 
 
-        // Clear flags are stored as the string "true", keyed by level number 1 to 5.
+        // Clear flags are stored as the string "true". Level_TLC_1 and Level_TLC_2 are missions 6
+        // and 7 of the level map.
         if (Application.loadedLevelName == "Level_TLC_1")
         {
-            PlayerPrefs.SetString("level1Clear", "true");
+            PlayerPrefs.SetString("level6Clear", "true");
         }
         if (Application.loadedLevelName == "Level_TLC_2")
         {
-            PlayerPrefs.SetString("level2Clear", "true");
+            PlayerPrefs.SetString("level7Clear", "true");
         }
         if (Application.loadedLevelName == "Level_TLC_3")
         {
