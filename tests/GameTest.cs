@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -17,15 +19,21 @@ public abstract class GameTest
 	{
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
 		Host.Reset();
-		foreach (Type type in typeof(menu).Assembly.GetTypes())
+		if (launch == null)
 		{
-			if (type.IsGenericTypeDefinition) continue;
-			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				if (!field.IsLiteral && !field.IsInitOnly)
-					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-			type.TypeInitializer?.Invoke(null, null);
+			launch = new Dictionary<FieldInfo, object>();
+			foreach (Type type in typeof(menu).Assembly.GetTypes())
+			{
+				if (type.IsGenericTypeDefinition) continue;
+				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!field.IsLiteral && !field.IsInitOnly) launch[field] = field.GetValue(null);
+			}
 		}
+		foreach (var pair in launch) pair.Key.SetValue(null, pair.Value);
 	}
+
+	static Dictionary<FieldInfo, object> launch;
 
 	/// <summary>A GameObject of the scene, optionally under a parent, optionally inactive.</summary>
 	protected static GameObject Go(string name, bool active = true, GameObject parent = null)
