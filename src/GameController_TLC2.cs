@@ -412,7 +412,7 @@ public class GameController_TLC2 : MonoBehaviour {
 		
 		// Escape pauses only while the player is alive, the mission is not cleared and the pause
 		// sensitivity screen is closed.
-		if(Input.GetKeyUp(KeyCode.Escape) && !isPlayerHealthEnded && !isMCleared && !PauseSensitivitySettingGO.activeInHierarchy) {
+		if(Input.GetKeyUp(KeyCode.Escape) && !isPlayerHealthEnded && FPSPlayer_script.hitPoints > 0 && !isMFailed && !isMCleared && !PauseSensitivitySettingGO.activeInHierarchy) {
 			
 			clickSound();
 			PauseToggle();

@@ -232,15 +232,15 @@ public class StoreController : MonoBehaviour
 			
 		}else if(isArmourSelected)
 		{
-			ArmourPurchasedOrNot();
+			ArmourClicked();
 			
 		}else if(isHealthKitSelected)
 		{
-			HealthKitPurchasedOrNot();
+			HealthKitClicked();
 			
 		}else if(isBulletsSelected)
 		{
-			BulletsPurchasedOrNot();
+			BulletsClicked();
 			
 		}else if(isCoinsSelected)
 		{
