@@ -138,6 +138,7 @@ public class MobileAttackEnemyAI_TLC : MonoBehaviour
 					myAnimator.SetInteger ("AnimState", 3);
 					myFiringScript.enabled = true;
 				} else {
+					myFiringScript.enabled = false;
 					myAnimator.SetInteger ("AnimState", 0);
 				}
 				doTurn = true;

@@ -49,6 +49,7 @@ public class ActorTests : GameTest
 	static GameObject Prefab(string n) { return Host.Prefab(Go(n)); }
 	static bool Playing(Component c, string n) { return c.GetComponent<Animation>().IsPlaying(n); }
 	static void Near(float a, float b) { Assert.True(Math.Abs(a - b) < 0.05f, a + " vs " + b); }
+	static void Near(Vector3 a, Vector3 b) { Assert.True((a - b).magnitude < 0.05f, a + " vs " + b); }
 	static string Dir([CallerFilePath] string f = "") { return Path.GetDirectoryName(f); }
 
 	[Fact]
@@ -96,6 +97,27 @@ public class ActorTests : GameTest
 		Assert.False(b.BinocularCanvas.activeSelf || b.AnimBGSound.activeSelf || b.typingSoundGO.activeSelf);
 		Host.Run(0.2f);
 		Assert.False(b);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void G9_VRRestartSkipsBriefing()
+	{
+		VR_nonVRSelector.isVR_Control = GameController_TLC2.levelRestart = true;
+		var m = Scene("Level2_TLC", () =>
+		{
+			Rig();
+			var d = Make<MDescription_TLC>("VrDesCam VrDesCam2 gamePlayCanvas LradarCamera RradarCamera GameControllerGO");
+			d.cameraPositions = new[] { At("View0", 1, 1, 1) }; d.DescriptionSounds = new GameObject[0];
+			return d;
+		});
+		var rig = ControlsSelectionGameplay.Static;
+		Host.Frame();
+		Assert.True(!GameController_TLC2.levelRestart && rig.VRfps.activeSelf && rig.Lcamera.activeSelf && rig.Rcamera.activeSelf && m.GameControllerGO.activeSelf);
+		Assert.False(rig.nonVRfps.activeSelf || m.gamePlayCanvas.activeSelf || m.LradarCamera.activeSelf);
+		Assert.Equal(new Vector3(1, 1, 1), m.VrDesCam2.transform.position);
+		Host.Run(1);
+		Assert.True(m.LradarCamera.activeSelf && m.RradarCamera.activeSelf && !m.VrDesCam.activeSelf && !m.VrDesCam2.activeSelf);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -210,7 +232,10 @@ public class ActorTests : GameTest
 		Host.Run(1);
 		Assert.True(Playing(q, "afraid"));
 		Host.PressButton("Fire1");
-		for (int k = 0; k < 20; k++) { Host.Run(0.5f); Console.WriteLine("TRACE " + q.transform.position + " " + Playing(q, "run") + " " + Playing(q, "afraid")); }
+		Host.Run(0.5f);
+		Assert.True(Playing(q, "run"));
+		Host.Run(0.5f);
+		Assert.True(Playing(q, "afraid") && q.transform.position == new Vector3(3, 0, 2));
 		UnityEngine.Object.Destroy(GameObject.Find("Enemy"));
 		PrisonerAI.lockBroken = true;
 		Host.Frame(2);
@@ -221,5 +246,283 @@ public class ActorTests : GameTest
 		Assert.True(Playing(q, "afraid"));
 		Assert.Equal(new Vector3(0, 0, -10), q.transform.position);
 		Assert.Empty(Host.Errors);
+	}
+
+	// A Level3_TLC enemy (Animator, FiringScript with a BulletDamage bullet) with one attack point 2 units
+	// off its way; the player 10 units ahead; a wall that can block the sight.
+	static MobileAttackEnemyAI_TLC Gunner(bool linear)
+	{
+		return Scene("Level3_TLC", () =>
+		{
+			Rig().non_vr_FPSPlayerGO.transform.position = new Vector3(0, 0, 10);
+			Go("PlayerLegs"); At("Wall", 1, 0.5f, 5).AddComponent<Collider>().enabled = false;
+			var g = Go("Enemy"); g.AddComponent<NavMeshAgent>(); g.AddComponent<Animator>();
+			var f = g.AddComponent<FiringScript>(); f.bullet = Prefab("Bullet"); f.bullet.tag = "Bullet"; f.bullet.AddComponent<BulletDamage>();
+			var a = g.AddComponent<MobileAttackEnemyAI_TLC>();
+			a.attackPoints = new[] { At("Post", 5, 0, 0) }; a.AttackPointLeastDelay = a.AttackPointMostDelay = 30; a.isLinearPathFollow = linear;
+			return a;
+		});
+	}
+	static int Bullets() { return GameObject.FindGameObjectsWithTag("Bullet").Length; }
+
+	[Fact]
+	public void G12_Enemies()
+	{
+		PlayerPrefs.SetString("SoundOn", "True");
+		var shot = new AudioClip { length = 1 };
+		MobileAttackEnemyAI Enemy(string n, bool linear, params GameObject[] points)
+		{
+			var g = At(n, 0, 0, linear ? -20 : 0); g.AddComponent<NavMeshAgent>(); g.AddComponent<Animation>(); g.AddComponent<AudioSource>();
+			var a = g.AddComponent<MobileAttackEnemyAI>();
+			a.attackPoints = points; a.runAnim = Clip("run"); a.AttackAnimations = new[] { Clip("attack") }; a.fireSound = shot;
+			a.myFireEffect = Go("Flash", false); a.AttackPointLeastDelay = 2; a.AttackPointMostDelay = 3; a.isLinearPathFollow = linear;
+			return a;
+		}
+		var (e, l, tank) = Scene("Level_TLC_1", () =>
+		{
+			At("Player", 0, 0, 10);
+			Go("Dead1").AddComponent<Animator>(); GameObject.Find("Dead1").AddComponent<RandomDeathAnimator>().myPickup = Prefab("Ammo");
+			var d = Go("Dead2"); d.AddComponent<Animation>(); d.AddComponent<AudioSource>().enabled = false;
+			d.AddComponent<RandomDeathAnims_TLC>().deathAnims = new[] { Clip("fall"), Clip("fall") };
+			Go("Ragdoll").AddComponent<RagdollCS>();
+			At("Soldier", 3, 0, 3).transform.localScale = new Vector3(2, 2, 2);
+			var c = Go("Tank"); c.AddComponent<hoMove>();
+			var k = c.AddComponent<ChildEnemyDeathCode>();
+			k.enemyToBeDestroyed = GameObject.Find("Soldier"); k.DeadBodyReplacement = Prefab("Body"); k.bloodPrefab = Prefab("BloodFx"); k.stopTank = true;
+			return (Enemy("E1", false, At("A", 7, 0, 0)), Enemy("E2", true, At("B0", 0, 0, -30), At("B1", 10, 0, -25)), c);
+		});
+		Host.Frame(2);
+		Assert.True(Playing(e, "run") && !e.myFireEffect.activeSelf);
+		Assert.Equal(new Vector3(7, 0, 0), e.GetComponent<NavMeshAgent>().destination);
+		Assert.Equal(2, MissionManager.enemyKillCounter);
+		Assert.InRange(GameObject.Find("Dead1").GetComponent<Animator>().GetInteger("AnimState"), 8, 9);
+		Assert.True(Playing(GameObject.Find("Dead2").transform, "fall") && GameObject.Find("Dead2").GetComponent<AudioSource>().enabled);
+		Assert.Contains(GameObject.Find("Dead2").GetComponent<RandomDeathAnims_TLC>().deathAnims, a => a.wrapMode == WrapMode.ClampForever);
+		var body = GameObject.Find("Body(Clone)"); var blood = GameObject.Find("BloodFx(Clone)");
+		Assert.True(GameObject.Find("Soldier") == null && body.transform.localScale == new Vector3(2, 2, 2) && body.transform.position == new Vector3(3, 0, 3) && blood.transform.position == new Vector3(3, 1.5f, 3));
+		Assert.Equal(0, tank.GetComponent<hoMove>().speed);
+		Host.Frame(5);
+		Assert.True(!body && blood);
+		Host.Run(3);
+		Assert.True(!blood && Playing(e, "attack") && e.myFireEffect.activeSelf && e.GetComponent<NavMeshAgent>().isStopped);
+		Assert.Equal(new[] { shot }, e.GetComponent<AudioSource>().PlayedOneShots);
+		Assert.InRange(e.transform.eulerAngles.y, 330, 345);
+		Host.Run(2);
+		Assert.True(Playing(l, "attack") && !GameObject.Find("Dead1"));
+		Assert.Equal(new Vector3(0, 0.2f, 0), GameObject.Find("Ammo(Clone)").transform.position);
+		Host.Run(2.5f);
+		Assert.True(Playing(l, "run"));
+		Assert.Equal(new Vector3(10, 0, -25), l.GetComponent<NavMeshAgent>().destination);
+
+		Host.Reset();
+		var t = Gunner(false);
+		var player = ControlsSelectionGameplay.Static.non_vr_FPSPlayerGO.GetComponent<FPSPlayer>();
+		Host.Frame(3);
+		Assert.True(!t.GetComponent<FiringScript>().enabled && t.GetComponent<Animator>().GetInteger("AnimState") == 12 && Bullets() == 0);
+		Host.Run(2.5f);
+		Assert.True(t.GetComponent<FiringScript>().enabled && t.GetComponent<Animator>().GetInteger("AnimState") == 3 && Bullets() > 0);
+		var b = GameObject.FindGameObjectsWithTag("Bullet");
+		Assert.True(Vector3.Dot(b[0].transform.forward, (player.transform.position - t.transform.position).normalized) > 0.999f);
+		b[0].SendMessage("OnCollisionEnter", new Collision { gameObject = player.gameObject });
+		b[1].SendMessage("OnCollisionEnter", new Collision { gameObject = GameObject.Find("Post") });
+		Host.Frame();
+		Assert.Equal(920, player.hitPoints);
+		Assert.False(b[0] || b[1]);
+		GameObject.Find("Wall").GetComponent<Collider>().enabled = true;
+		Host.Frame();
+		int n = Bullets();
+		Host.Run(1);
+		Assert.True(!t.GetComponent<FiringScript>().enabled && t.GetComponent<Animator>().GetInteger("AnimState") == 0 && Bullets() == n);
+	}
+
+	[Fact]
+	public void G12_LinearEnemyFiresOnlyInSight()
+	{
+		var t = Gunner(true);
+		var gun = t.GetComponent<FiringScript>(); var wall = GameObject.Find("Wall").GetComponent<Collider>();
+		Host.Run(2.5f);
+		Assert.True(gun.enabled && Bullets() > 0);
+		wall.enabled = true;
+		Host.Frame();
+		int n = Bullets();
+		Host.Run(1);
+		Assert.True(!gun.enabled && Bullets() == n && t.GetComponent<Animator>().GetInteger("AnimState") == 0);
+		wall.enabled = false;
+		Host.Run(1);
+		Assert.True(gun.enabled && Bullets() > n);
+	}
+
+	[Fact]
+	public void G13_Tank()
+	{
+		var t = Scene("Level4_TLC", () =>
+		{
+			At("Player", 30, 0, 0).tag = "Player";
+			var o = Go("OnScreenBloodEffectTank").AddComponent<OnscreenBlood>(); o.enabled = false; o.bloodOverlay = Go("Overlay", false);
+			var r = Prefab("Rocket"); r.tag = "Rocket"; r.AddComponent<RocketPropeller>(); r.AddComponent<RocketHitDetection>().explosionPrefab = Prefab("Blast");
+			var k = Make<TankTurretRotator>(); k.rocketPrefab = r; k.rocketInsPoint = k.transform;
+			return k;
+		});
+		var player = GameObject.Find("Player"); var blood = GameObject.Find("OnScreenBloodEffectTank").GetComponent<OnscreenBlood>();
+		Host.Run(2.9f);
+		Assert.True(Quaternion.Dot(t.myTurret.transform.rotation, Quaternion.LookRotation(Vector3.right)) > 0.999f);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("Rocket"));
+		Host.Run(0.2f);
+		var r = GameObject.FindGameObjectsWithTag("Rocket").Single();
+		Host.Run(0.3f);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Rocket"));
+		Near(r.transform.position.x, 11.4f);
+		player.transform.position = new Vector3(r.transform.position.x, 0, 10);
+		Host.Frame();
+		Assert.Equal(Vector3.forward, r.transform.forward);
+		r.SendMessage("OnCollisionEnter", new Collision { gameObject = player, contacts = new[] { new ContactPoint { point = new Vector3(1, 2, 3) } } });
+		Assert.Equal(new Vector3(1, 2, 3), GameObject.Find("Blast(Clone)").transform.position);
+		Assert.True(blood.enabled && blood.bloodOverlay.activeSelf && r);
+		Host.Run(0.3f);
+		Assert.False(r);
+		Host.Run(1.3f);
+		Assert.False(blood.bloodOverlay.activeSelf);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void G14_Effects()
+	{
+		PlayerPrefs.SetString("SoundOn", "True"); PlayerPrefs.SetString("MusicOn", "True"); PlayerPrefs.SetString("AdsFree", "False");
+		Time.timeScale = 0; AudioListener.pause = true; FPSInputController.firstFire = true; AdsManager.Instance.showBanner();
+		Resources.Root = Path.Combine(Dir(), "Resources");
+		Scene("Level1_TLC", () =>
+		{
+			var p = At("FPS Player", 0, 0, 20); p.AddComponent<FPSInputController>(); p.AddComponent<FPSPlayer>();
+			At("Ground", 0, 2, 0).AddComponent<Terrain>();
+			var b = At("Blood", 1, 5, 1); b.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f); b.AddComponent<Renderer>().material.color = new Color(1, 0, 0, 0); b.AddComponent<BloodSpread>();
+			var f = Go("Spark"); f.AddComponent<AudioSource>().enabled = false; f.AddComponent<DestroyMe>();
+			Go("Hero").AddComponent<DestroyWhenNear>().toBeDestroyed = At("Crate", 0, 0, 10);
+			Go("Spawner").AddComponent<deleteFakeEnemy>().myFake = Go("Fake");
+			Go("Ambience").AddComponent<AudioSource>(); GameObject.Find("Ambience").AddComponent<DecreaseMySound>();
+			var m = Go("Music"); m.AddComponent<AudioSource>().enabled = false; var c = m.AddComponent<Check_Sound_Music_ON_or_OFF>(); c.iAmMusic = c.destroyWhenPlayerDies = true;
+			Go("Init").AddComponent<OnStartInitializations>();
+			var a = Go("ActionCam"); a.AddComponent<Camera>().enabled = false; a.AddComponent<AudioListener>(); a.AddComponent<OnlyForActionCameraNew>();
+			foreach (var n in new[] { "blood", "none" }) { var w = Go(n); w.AddComponent<Renderer>(); w.AddComponent<LoadFromResouces>().nameOfTexture = n; }
+			Go("Reusable").AddComponent<ReusableAsset>();
+			return 0;
+		});
+		T C<T>(string n) { return GameObject.Find(n).GetComponent<T>(); }
+		Assert.True(Time.timeScale == 1 && !FPSInputController.firstFire && !AdsManager.Instance.BannerShown && C<AudioSource>("Spark").enabled);
+		Assert.Equal("blood", C<Renderer>("blood").material.mainTexture.name);
+		Assert.Null(C<Renderer>("none").material.mainTexture);
+		Host.Frame();
+		Assert.True(!AudioListener.pause && GameObject.Find("Fake") == null && C<AudioSource>("Music").enabled && !C<AudioListener>("ActionCam").enabled);
+		Assert.Equal(new Vector3(1, 2, 1), GameObject.Find("Blood").transform.position);
+		C<Camera>("ActionCam").enabled = true;
+		GameObject.Find("Hero").transform.position = new Vector3(0, 0, 7.5f);
+		Host.Frame();
+		Assert.True(C<AudioListener>("ActionCam").enabled && GameObject.Find("Crate") == null && C<DestroyWhenNear>("Hero") == null && C<AudioSource>("Ambience").volume == 1);
+		Host.PressButton("Fire1");
+		Host.Run(0.7f);
+		var amb = C<AudioSource>("Ambience");
+		Assert.True(amb.volume < 0.99f && !GameObject.Find("Spark"));
+		Host.Run(4.5f);
+		var v = amb.volume;
+		Host.Run(2);
+		Assert.True(v > 0.2f && amb.volume == v && C<DecreaseMySound>("Ambience") == null);
+		var blood = GameObject.Find("Blood").transform;
+		Assert.Equal(1, blood.GetComponent<Renderer>().material.color.a);
+		Near(blood.localScale.x, 0.172f);
+		C<FPSPlayer>("FPS Player").ApplyDamage(1000);
+		Host.Frame();
+		Assert.Null(C<AudioSource>("Music"));
+		Application.LoadLevel("Level2_TLC");
+		Host.Frame();
+		Assert.True(GameObject.Find("Reusable") && !GameObject.Find("Music"));
+		Assert.Empty(Host.Errors);
+	}
+
+	// movment's player between Ltarget (-1,0,0) and Rtarget (1,0,0), with its movement sound.
+	static movment Jeep()
+	{
+		PlayerPrefs.SetString("SoundOn", "True");
+		return Scene("Level_TLC_2", () =>
+		{
+			Go("PlayerMovementSound").AddComponent<AudioSource>();
+			var j = Make<movment>("leftGlow RightGlow leftArrow RightArrow");
+			j.Ltarget.transform.position = Vector3.left; j.Rtarget.transform.position = Vector3.right;
+			return j;
+		});
+	}
+
+	[Fact]
+	public void G15_Motion()
+	{
+		var (r, z, a, x, m, g) = Scene("MainMenu", () =>
+		{
+			var c = At("Center", 0, 0, 0).transform;
+			var o = At("Moon", 1, 0, 0).AddComponent<Rotate>(); o.Target = c; o.RotationFactor = 90;
+			var u = At("Gear", 1, 0, 0).AddComponent<Rotate_TLC>(); u.Target = c; u.RotationFactor = 90;
+			return (o, u, Go("Fan").AddComponent<RotateAround>(), Go("Coin").AddComponent<RotateAroundAxis>(), Go("Drone").AddComponent<RotateMe>(), Go("Menu").AddComponent<MenuGUIRotator>());
+		});
+		a.rotationAxisSpeeds = new Vector3(0, 90, 0); x.z_Axis = 45; g.Target = Go("Logo").transform;
+		Host.Run(1);
+		Near(r.transform.position, Vector3.back); Near(z.transform.position, Vector3.up);
+		Near(a.transform.eulerAngles.y, 90); Near(x.transform.eulerAngles.z, 45); Near(g.Target.eulerAngles.z, 125); Near(m.transform.eulerAngles.z, 25);
+		Assert.InRange(m.transform.position.y, 0.3f, 0.7f);
+
+		Host.Reset();
+		var j = Jeep();
+		var sound = GameObject.Find("PlayerMovementSound").GetComponent<AudioSource>();
+		Host.Touches.Add(new Vector2(760, 220));
+		Host.Run(1);
+		Near(j.transform.position.x, 0.49f);
+		Assert.True(sound.enabled && j.RightArrow.activeSelf && j.RightGlow.activeSelf && j.leftArrow.activeSelf);
+		Host.Touches[0] = new Vector2(90, 220);
+		Host.Run(0.5f);
+		Near(j.transform.position.x, 0.25f);
+		Host.Touches.Clear();
+		Host.Frame(2);
+		var x0 = j.transform.position.x;
+		Gun.gunIsZoomed = true;
+		Host.Touches.Add(new Vector2(760, 220));
+		Host.Frame(2);
+		Assert.True(!sound.enabled && j.transform.position.x == x0);
+		Gun.gunIsZoomed = false;
+		Host.Run(2);
+		Host.Touches.Clear();
+		Host.Frame();
+		Assert.Equal(Vector3.right, j.transform.position);
+		Assert.False(j.RightArrow.activeSelf || j.RightGlow.activeSelf);
+		Assert.True(j.leftArrow.activeSelf);
+	}
+
+	[Fact]
+	public void G15_EditorButtonsMove()
+	{
+		Host.Platform = RuntimePlatform.WindowsEditor;
+		var j = Jeep();
+		Host.Click("Right");
+		Host.Frame(2);
+		Assert.True(j.leftArrow.activeSelf && j.leftGlow.activeSelf);
+		Assert.Equal(0.01f, j.transform.position.x, 4);
+		Host.Click("Left");
+		Host.Frame(2);
+		Assert.True(j.RightArrow.activeSelf && j.RightGlow.activeSelf);
+		Assert.Equal(0, j.transform.position.x, 4);
+		Host.Click("Left");
+		Host.Frame(2);
+		Assert.Equal(-0.01f, j.transform.position.x, 4);
+	}
+
+	[Fact]
+	public void G16_Overlays()
+	{
+		PlayerPrefs.SetString("level1Clear", "true"); PlayerPrefs.SetString("SoundOn", "True");
+		Scene("MainMenu", () => { Go("Score").AddComponent<deleteme>(); return Go("Prefs").AddComponent<DispalyPref>(); });
+		Host.Frame();
+		Assert.Contains("1", GUI.Drawn);
+		Host.Frame(11);
+		Assert.Equal(new[] { "10", "Level1 Pref : true", "Level2 Pref : ", "Level3 Pref : ", "Level4 Pref : ", "Level5 Pref : ", "Level6 Pref : ", "Level7 Pref : ", "SOUND : True", "MUSIC : " }, GUI.Drawn);
+		Application.LoadLevel("Level1_TLC");
+		Host.Frame(2);
+		Assert.Equal(9, GUI.Drawn.Count);
+		Assert.Contains("Level1 Pref : true", GUI.Drawn);
 	}
 }

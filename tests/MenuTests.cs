@@ -84,6 +84,7 @@ public class MenuTests : GameTest
 		Assert.False(m.gdpr.activeSelf);
 		Assert.True(m.topBar.activeSelf && m.privacyPolicyBtn.activeSelf && m.dailyReward.activeSelf);
 		Assert.Equal(700, PlayerPrefs.GetInt("TotalCash"));
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -109,7 +110,7 @@ public class MenuTests : GameTest
 		Assert.True(m.BGMusicGO.activeSelf);
 		Assert.Equal(3, src.PlayedOneShots.Count);
 		m.settingsClicked();
-		Assert.False(new[] { m.swipeGO, m.shareGO, m.InfoGO, m.SoundOnGO, m.SoundOffGO, m.MusicOnGO, m.MusicOffGO }.Any(g => g.activeSelf));
+		Assert.DoesNotContain(new[] { m.swipeGO, m.shareGO, m.InfoGO, m.SoundOnGO, m.SoundOffGO, m.MusicOnGO, m.MusicOffGO }, g => g.activeSelf);
 		m.gdprClose();
 		m.InfoClicked();
 		Assert.True(m.gdpr.activeSelf);
@@ -191,6 +192,7 @@ public class MenuTests : GameTest
 		Assert.Equal("Level1_TLC", Application.loadedLevelName);
 		Assert.Equal(1, SelectionLevel.imageCount);
 		Assert.Equal(ads + 1, AdsManager.Instance.InterstitialsAsked);
+		Assert.Empty(Host.Errors);
 	}
 
 	// One interstitial per run, only on Android and only without AdsFree.
