@@ -115,7 +115,6 @@ namespace UnityEngine
         public Vector3 position { get { return p == null ? lp : p.Pt(lp); } set { lp = p == null ? value : p.InvPt(value); } }
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
         public Quaternion rotation { get { return p == null ? lr : p.rotation * lr; } set { lr = p == null ? value : Quaternion.Inverse(p.rotation) * value; } }
-        public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
@@ -124,7 +123,6 @@ namespace UnityEngine
         public Vector3 up { get { return rotation * Vector3.up; } }
         public Transform parent { get { return p; } set { SetParent(value, true); } }
         public Transform root { get { var t = this; while (t.p != null) t = t.p; return t; } }
-        public int childCount { get { return kids.Count; } }
         public Transform GetChild(int index) { return kids[index]; }
         public void SetParent(Transform parent, bool worldPositionStays = true)
         {

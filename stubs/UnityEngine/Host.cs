@@ -30,13 +30,13 @@ namespace UnityEngine
         internal static bool building;
         internal static string pendingScene;
         internal static AsyncOperation pendingOp;
-        internal static HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), nextDown = new HashSet<KeyCode>(), nextUp = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>(), nextDown = new HashSet<KeyCode>(), nextUp = new HashSet<KeyCode>();
         internal static HashSet<string> buttons = new HashSet<string>(), nextButtons = new HashSet<string>();
         internal static List<string> clicks = new List<string>(), nextClicks = new List<string>();
         const double Eps = 1e-4;
 
-        public static void PressKey(KeyCode k) { nextDown.Add(k); held.Add(k); }
-        public static void ReleaseKey(KeyCode k) { nextUp.Add(k); held.Remove(k); }
+        public static void PressKey(KeyCode k) { nextDown.Add(k); }
+        public static void ReleaseKey(KeyCode k) { nextUp.Add(k); }
         public static void PressButton(string name) { nextButtons.Add(name); }
         public static void Click(string label) { nextClicks.Add(label); }
         // Marks a GameObject as an asset (a prefab): never in the scene (not found, no messages,
@@ -48,8 +48,8 @@ namespace UnityEngine
             foreach (var g in objects) { g.destroyed = true; foreach (var c in g.comps) c.destroyed = true; }
             objects.Clear(); invokes.Clear(); cos.Clear(); doomed.Clear();
             pendingScene = null; pendingOp = null; building = false; now = 0;
-            Time.timeScale = 1; Time.deltaTime = Time.unscaledDeltaTime = Time.unscaledTime = 0; Time.frameCount = 0;
-            foreach (var s in new[] { held, down, up, nextDown, nextUp }) s.Clear();
+            Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0;
+            foreach (var s in new[] { down, up, nextDown, nextUp }) s.Clear();
             buttons.Clear(); nextButtons.Clear(); clicks.Clear(); nextClicks.Clear();
             Joysticks = new string[0]; Touches.Clear(); Platform = RuntimePlatform.LinuxPlayer; ScreenWidth = 800; ScreenHeight = 480;
             Quit = false; OpenedURLs.Clear(); Log.Clear(); Errors.Clear(); AndroidPackages.Clear();
@@ -68,7 +68,6 @@ namespace UnityEngine
         {
             for (int i = 0; i < n; i++)
             {
-                Time.unscaledDeltaTime = dt; Time.unscaledTime += dt;
                 Time.deltaTime = dt * Time.timeScale; now += Time.deltaTime; Time.frameCount++;
                 Swap(down, nextDown); Swap(up, nextUp); Swap(buttons, nextButtons);
                 clicks.Clear(); clicks.AddRange(nextClicks); nextClicks.Clear();

@@ -20,14 +20,10 @@ namespace UnityEngine
     public class AudioClip : Object { public float length; }
     public class AudioSource : Behaviour
     {
-        bool playing;
         public float volume = 1f;
         public AudioClip clip;
         public List<AudioClip> PlayedOneShots = new List<AudioClip>();
         bool On { get { return enabled && gameObject.activeInHierarchy; } }
-        public bool isPlaying { get { return playing && On; } }
-        public void Play() { playing = On; }
-        public void Stop() { playing = false; }
         // Like Unity, a disabled or inactive source plays nothing.
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { if (On) PlayedOneShots.Add(clip); }
     }
@@ -72,7 +68,6 @@ namespace UnityEngine
         public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; return true; }
         public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { playing = animation; }
         public bool IsPlaying(string name) { return playing != null && playing == name; }
-        public bool isPlaying { get { return playing != null; } }
         public void Stop() { playing = null; }
     }
     public class Animator : Behaviour

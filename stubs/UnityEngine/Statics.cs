@@ -13,18 +13,13 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get { return (float)Host.now; } }
-        public static float unscaledTime { get; internal set; }
         public static int frameCount { get; internal set; }
     }
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow
+        None = 0, Escape = 27, A = 97, L = 108
     }
 
     public struct Touch { public Vector2 position; }
@@ -33,9 +28,7 @@ namespace UnityEngine
     {
         public static bool GetKeyDown(KeyCode key) { return Host.down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return Host.up.Contains(key); }
-        public static bool GetKey(KeyCode key) { return Host.held.Contains(key); }
         public static bool GetButtonDown(string buttonName) { return Host.buttons.Contains(buttonName); }
-        public static bool GetButton(string buttonName) { return Host.buttons.Contains(buttonName); }
         public static string[] GetJoystickNames() { return Host.Joysticks ?? new string[0]; }
         public static int touchCount { get { return Host.Touches.Count; } }
         public static Touch GetTouch(int index) { return new Touch { position = Host.Touches[index] }; }
