@@ -46,7 +46,7 @@ namespace UnityEngine
         public static void LoadLevel(int index) { LoadLevel(Host.BuildScenes[index]); }
         public static AsyncOperation LoadLevelAsync(string levelName) { LoadLevel(levelName); return Host.pendingOp = new AsyncOperation(); }
         public static void OpenURL(string url) { Host.OpenedURLs.Add(url); Console.WriteLine("OpenURL: " + url); }
-        public static void Quit() { Host.Quit = true; Console.WriteLine("Application.Quit"); }
+        public static void Quit() { PlayerPrefs.Save(); Host.Quit = true; Console.WriteLine("Application.Quit"); }
     }
 
     public static class Screen
@@ -71,7 +71,7 @@ namespace UnityEngine
     }
 
     // Kept in memory and in a text file (one "type<TAB>key<TAB>value" line per key), written on
-    // every Set and on Save, read on first use.
+    // Save and on Application.Quit, as Unity does, read on first use.
     public static class PlayerPrefs
     {
         static string path = Environment.GetEnvironmentVariable("UNITY_PLAYERPREFS") ?? Path.Combine(Path.GetTempPath(), "playerprefs.txt");
@@ -113,7 +113,7 @@ namespace UnityEngine
             if (!Directory.Exists(dir)) Directory.CreateDirectory(dir);
             File.WriteAllLines(path, S.Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Esc(kv.Key) + "\t" + Esc(Convert.ToString(kv.Value, CultureInfo.InvariantCulture))));
         }
-        static void Set(string key, object value) { S[key] = value; Save(); }
+        static void Set(string key, object value) { S[key] = value; }
         public static void SetString(string key, string value) { Set(key, value); }
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
