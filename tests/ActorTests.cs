@@ -313,6 +313,7 @@ public class ActorTests : GameTest
 		Host.Run(2.5f);
 		Assert.True(Playing(l, "run"));
 		Assert.Equal(new Vector3(10, 0, -25), l.GetComponent<NavMeshAgent>().destination);
+		Assert.Empty(Host.Errors);
 
 		Host.Reset();
 		var t = Gunner(false);
@@ -333,6 +334,7 @@ public class ActorTests : GameTest
 		int n = Bullets();
 		Host.Run(1);
 		Assert.True(!t.GetComponent<FiringScript>().enabled && t.GetComponent<Animator>().GetInteger("AnimState") == 0 && Bullets() == n);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -350,6 +352,7 @@ public class ActorTests : GameTest
 		wall.enabled = false;
 		Host.Run(1);
 		Assert.True(gun.enabled && Bullets() > n);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]

@@ -6,7 +6,7 @@ using Xunit;
 public class ControlsTests : GameTest
 {
 	// A control screen as its canvas holds it, every field set; pause panel, mode selector, player and
-	// gameplay controls hidden behind it. Then shown (OnEnable).
+	// gameplay controls hidden behind it; the gyro toggle's change calls ToggleGyro. Then shown (OnEnable).
 	static T Screen<T>() where T : MonoBehaviour
 	{
 		var s = Go(typeof(T).Name, false).AddComponent<T>();
@@ -19,7 +19,13 @@ public class ControlsTests : GameTest
 				f.SetValue(s, g);
 			}
 			else if (f.FieldType == typeof(GameObject[])) f.SetValue(s, new[] { Go("Joystick", false), Go("FireButton", false) });
-			else { var c = Go(f.Name).AddComponent(f.FieldType); if (c is Text t) t.enabled = false; f.SetValue(s, c); }
+			else
+			{
+				var c = Go(f.Name).AddComponent(f.FieldType);
+				if (c is Text t) t.enabled = false;
+				if (c is Toggle g) g.onValueChanged.AddListener(_ => typeof(T).GetMethod("ToggleGyro").Invoke(s, null));
+				f.SetValue(s, c);
+			}
 		}
 		s.gameObject.SetActive(true);
 		return s;
@@ -64,10 +70,10 @@ public class ControlsTests : GameTest
 		Assert.Contains("ScreenVisit ControlSelectionScreen", UnityEngine.Analytics.Experimental.AnalyticsEvent.Sent);
 		Assert.True(InputControl.PlayWithGamepad && s.GamepadTick.activeSelf && s.GamepadButton.interactable && s.GamepadConnectedText.activeSelf && s.GyroToggleButton.gameObject.activeSelf && s.ActiveTilt_Label.activeSelf);
 		Assert.False(s.TouchpadTick.activeSelf || s.GamepadDisconnectedText.activeSelf || s.ActiveGYRO_Label.activeSelf);
-		s.GyroToggleButton.isOn = true; s.ToggleGyro();
+		s.GyroToggleButton.isOn = true;
 		Assert.True(InputControl.PlayWithGyrocontrols && s.DeactiveSlider.activeSelf && !s.SliderVal.activeSelf);
 		s.SelectTouchpad();
-		Assert.True(s.TouchpadTick.activeSelf && InputControl.PlayWithTouchControls);
+		Assert.True(s.TouchpadTick.activeSelf && InputControl.PlayWithTouchControls && s.SliderVal.activeSelf && !s.DeactiveSlider.activeSelf);
 		Assert.False(s.GamepadTick.activeSelf || s.GyroToggleButton.gameObject.activeSelf || s.GyroToggleButton.isOn || InputControl.PlayWithGyrocontrols || InputControl.PlayWithGamepad);
 		Slider(s.SliderVal).value = 0.8f;
 		s.SensitivityOK();
@@ -119,14 +125,15 @@ public class ControlsTests : GameTest
 	{
 		VR_nonVRSelector.isVR_Control = true;
 		Host.Joysticks = new[] { "Wireless Gamepad" };
+		Host.Gyroscope = true;
 		var s = Screen<NewVR_ControllerSensitivity>();
-		Assert.True(InputControl.PlayWithGyrocontrols && s.TouchpadTick.activeSelf && s.GyroNotSupported.enabled && s.UseTiltForAim_Label.activeSelf && s.GamepadButton.interactable && s.GamepadConnectedText.activeSelf);
-		Assert.False(InputControl.PlayWithGamepad || s.GamepadTick.activeSelf || s.UseGyroforAim_Label.activeSelf || s.GyroToggleButton.gameObject.activeSelf);
+		Assert.True(InputControl.PlayWithGyrocontrols && s.TouchpadTick.activeSelf && s.UseGyroforAim_Label.activeSelf && s.GamepadButton.interactable && s.GamepadConnectedText.activeSelf);
+		Assert.False(InputControl.PlayWithGamepad || s.GamepadTick.activeSelf || s.GyroNotSupported.enabled || s.UseTiltForAim_Label.activeSelf || s.GyroToggleButton.gameObject.activeSelf);
 		Assert.Equal(0f, Slider(s.SliderVal).value);
 		s.SelectGamepad();
 		Assert.True(InputControl.PlayWithGamepad && s.GamepadTick.activeSelf && s.GyroToggleButton.gameObject.activeSelf);
 		Assert.False(InputControl.PlayWithGyrocontrols || s.TouchpadTick.activeSelf);
-		s.GyroToggleButton.isOn = true; s.ToggleGyro();
+		s.GyroToggleButton.isOn = true;
 		Assert.True(InputControl.PlayWithGyrocontrols && s.DeactiveSlider.activeSelf && !s.SliderVal.activeSelf);
 		Slider(s.SliderVal).value = 0.7f;
 		Time.timeScale = 0;
@@ -149,7 +156,7 @@ public class ControlsTests : GameTest
 		Assert.True(InputControl.PlayWithGamepad && !InputControl.PlayWithGyrocontrols && s.GamepadTick.activeSelf);
 		InputControl.PlayWithGamepad = false; InputControl.PlayWithTouchControls = true; VR_nonVRSelector.isVR_Control = true;
 		s.gameObject.SetActive(false); s.gameObject.SetActive(true);
-		Assert.True(InputControl.PlayWithGyrocontrols && !InputControl.PlayWithGamepad && s.TouchpadTick.activeSelf);
+		Assert.True(InputControl.PlayWithGyrocontrols && !InputControl.PlayWithGamepad && s.TouchpadTick.activeSelf && s.GyroNotSupported.enabled && s.UseTiltForAim_Label.activeSelf);
 		s.BackTOMainSelector();
 		Assert.True(s.VR_NONVR_SelectorGO.activeSelf && !s.gameObject.activeSelf && !VR_nonVRSelector.isVR_Control);
 		s.gameObject.SetActive(true);

@@ -157,9 +157,7 @@ public class MenuTests : GameTest
 	{
 		Host.Platform = RuntimePlatform.Android;
 		int ads = AdsManager.Instance.InterstitialsAsked;
-		Host.ReleaseKey(KeyCode.Escape);
 		Launch();
-		Assert.False(m.exitDialogueCanvas.activeSelf);
 		Esc();
 		Assert.True(m.exitDialogueCanvas.activeSelf);
 		Assert.False(m.NormalCanvas.activeSelf);

@@ -87,13 +87,13 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        internal bool on = true, awoken, started, live;
+        internal bool on = true, awoken, started, updated, live;
         public bool enabled { get { return on; } set { if (on == value) return; on = value; Host.Wake(this); } }
     }
 
     public class MonoBehaviour : Behaviour
     {
-        public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Inv { b = this, m = methodName, due = Host.now + time }); }
+        public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Inv { b = this, m = methodName, due = Host.now + time, early = time == 0 && !updated }); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCo(this, routine); }
         public static void print(object message) { Debug.Log(message); }
     }

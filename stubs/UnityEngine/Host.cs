@@ -16,11 +16,12 @@ namespace UnityEngine
         public static string[] Joysticks = new string[0];
         public static List<Vector2> Touches = new List<Vector2>();
         public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
+        public static bool Gyroscope;
         public static int ScreenWidth = 800, ScreenHeight = 480;
         public static bool Quit;
         public static List<string> OpenedURLs = new List<string>(), Log = new List<string>(), Errors = new List<string>(), AndroidPackages = new List<string>();
 
-        internal class Inv { public MonoBehaviour b; public string m; public double due; }
+        internal class Inv { public MonoBehaviour b; public string m; public double due; public bool early; }
         internal class Co { public MonoBehaviour b; public IEnumerator e; public double until; public int frame; public AsyncOperation op; }
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Inv> invokes = new List<Inv>();
@@ -51,7 +52,7 @@ namespace UnityEngine
             Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0;
             foreach (var s in new[] { down, up, nextDown, nextUp }) s.Clear();
             buttons.Clear(); nextButtons.Clear(); clicks.Clear(); nextClicks.Clear();
-            Joysticks = new string[0]; Touches.Clear(); Platform = RuntimePlatform.LinuxPlayer; ScreenWidth = 800; ScreenHeight = 480;
+            Joysticks = new string[0]; Touches.Clear(); Platform = RuntimePlatform.LinuxPlayer; Gyroscope = false; ScreenWidth = 800; ScreenHeight = 480;
             Quit = false; OpenedURLs.Clear(); Log.Clear(); Errors.Clear(); AndroidPackages.Clear();
             SceneBuilder = null; BuildScenes.Clear(); Application.loadedLevelName = ""; Application.loadedLevel = 0;
             Application.targetFrameRate = -1; QualitySettings.vSyncCount = 1; Screen.sleepTimeout = -2;
@@ -73,8 +74,9 @@ namespace UnityEngine
                 clicks.Clear(); clicks.AddRange(nextClicks); nextClicks.Clear();
                 var snap = objects.ToArray().SelectMany(g => g.comps.OfType<Behaviour>().ToArray()).ToList();
                 foreach (var b in snap) if (b.live && !b.started && !b.destroyed) { b.started = true; Call(b, "Start"); }
-                foreach (var b in snap) if (b.live && b.started && !b.destroyed) Call(b, "Update");
-                RunInvokes();
+                RunInvokes(true);
+                foreach (var b in snap) if (b.live && b.started && !b.destroyed) { b.updated = true; Call(b, "Update"); }
+                RunInvokes(false);
                 RunCoroutines();
                 foreach (var b in snap) if (b.live && b.started && !b.destroyed) Call(b, "LateUpdate");
                 GUI.Drawn.Clear();
@@ -268,10 +270,12 @@ namespace UnityEngine
             if (!any && options == SendMessageOptions.RequireReceiver) Error("SendMessage " + name + " has no receiver!");
         }
 
-        static void RunInvokes()
+        // early: only the zero-delay invokes made before their behaviour's first Update, which Unity
+        // runs before that frame's Update pass.
+        static void RunInvokes(bool early)
         {
             invokes.RemoveAll(x => x.b.destroyed);
-            var due = invokes.Where(x => x.due <= now + Eps).OrderBy(x => x.due).ToList();
+            var due = invokes.Where(x => (x.early || !early) && x.due <= now + Eps).OrderBy(x => x.due).ToList();
             invokes.RemoveAll(due.Contains);
             foreach (var x in due)
             {

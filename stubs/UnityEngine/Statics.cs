@@ -56,7 +56,7 @@ namespace UnityEngine
         public static int sleepTimeout = -2;
     }
 
-    public static class SystemInfo { public static bool supportsGyroscope { get { return false; } } }
+    public static class SystemInfo { public static bool supportsGyroscope { get { return Host.Gyroscope; } } }
 
     public static class QualitySettings { public static int vSyncCount = 1; }
 
