@@ -92,6 +92,11 @@ public GameObject lockGO;
 	{
 	lockGO.SetActive(true);
 	}	
+	else
+	{
+	// The padlock, shown once the enemies are gone, has been shot away.
+	lockBroken = true;
+	}
 	//mission completeeeee  after cleared all enemy instantaneously.
 	if(lockBroken)
 	{

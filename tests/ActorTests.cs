@@ -237,9 +237,11 @@ public class ActorTests : GameTest
 		Host.Run(0.5f);
 		Assert.True(Playing(q, "afraid") && q.transform.position == new Vector3(3, 0, 2));
 		UnityEngine.Object.Destroy(GameObject.Find("Enemy"));
-		PrisonerAI.lockBroken = true;
 		Host.Frame(2);
-		Assert.True(q.lockGO.activeSelf && Playing(q, "maleWalk") && Playing(q.door.transform, "DoorOpening"));
+		Assert.True(q.lockGO.activeSelf && Playing(q, "afraid") && !Playing(q.door.transform, "DoorOpening"));
+		UnityEngine.Object.Destroy(q.lockGO);
+		Host.Frame(2);
+		Assert.True(Playing(q, "maleWalk") && Playing(q.door.transform, "DoorOpening"));
 		Assert.Equal(1.8f, q.GetComponent<NavMeshAgent>().speed);
 		Assert.Equal(WrapMode.ClampForever, q.door.GetComponent<Animation>()["DoorOpening"].wrapMode);
 		Host.Run(8);
