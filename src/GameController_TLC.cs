@@ -571,6 +571,8 @@ public class GameController_TLC : MonoBehaviour
 	public void RestartClicked()
 	{	
 		clickSound();
+		// timeScale outlives the scene load, so a pause is ended here.
+		Time.timeScale = 1;
 		// Reloading the scene runs Start again, which resets the static mission flags.
 		Application.LoadLevel(Application.loadedLevel);
 	}
@@ -578,6 +580,7 @@ public class GameController_TLC : MonoBehaviour
 	public void MainMenuClicked()
 	{	
 		clickSound();
+		Time.timeScale = 1;
 		Application.LoadLevel("LevelSelectionMapNew");
 	}
 	

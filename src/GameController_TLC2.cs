@@ -421,10 +421,12 @@ public class GameController_TLC2 : MonoBehaviour {
 		if(Application.loadedLevelName == "Level1_TLC"){
 			// Level 1 clears once the player is within 5 units of the destination after the
 			// refugees are freed. prisoner is the player object here, so the 7-unit check always
-			// passes when the 5-unit check does.
+			// passes when the 5-unit check does. isMCleared is set at once, so the clear is queued
+			// once.
 			if(Vector3.Distance (FPSPlayerGO.transform.position,finalDestination.transform.position) < 5f && OpenPrisonerDoor.RefugeesFree){
-				if(Vector3.Distance (prisoner.transform.position,finalDestination.transform.position) < 7f){
+				if(Vector3.Distance (prisoner.transform.position,finalDestination.transform.position) < 7f && !isMCleared){
 					//missionComplete realated stuff
+					isMCleared=true;
 					Invoke("ShowMClearedPanel",2);
 					
 				}
@@ -447,9 +449,9 @@ public class GameController_TLC2 : MonoBehaviour {
 			
 			// Level 2 needs both the briefcase and a position within 5 units of the exit. The key
 			// only unlocks the objects in level2AfterKeyColActivations.
-			if(isBriefcaseCollectedL2 && Vector3.Distance (FPSPlayerGO.transform.position,finalDestination.transform.position) < 5f){
+			if(isBriefcaseCollectedL2 && Vector3.Distance (FPSPlayerGO.transform.position,finalDestination.transform.position) < 5f && !isMCleared){
 				print("mission completed");
-				
+				isMCleared=true;
 				Invoke("ShowMClearedPanel",2);
 			}
 			
@@ -565,9 +567,9 @@ public class GameController_TLC2 : MonoBehaviour {
 				}
 			}
 			
-			// In level 3, ShowMClearedPanel runs every frame once isMCleared is set. Its ad flag
-			// keeps the ad or next-level step to a single call.
-			if(isMCleared){
+			// In level 3, ShowMClearedPanel runs once isMCleared is set; its ad flag, set by that
+			// call, keeps it to a single call.
+			if(isMCleared && !isGameCompleteAdsCall){
 				ShowMClearedPanel();
 			}
 			
@@ -760,6 +762,8 @@ public class GameController_TLC2 : MonoBehaviour {
 	public void RestartClicked() {
 		levelRestart = true;
 		clickSound();
+		// timeScale outlives the scene load, so a pause or the fail panel's stop is ended here.
+		Time.timeScale = 1;
 		
 		
 		// The banner is hidden after the load call. LoadLevel finishes at the end of the frame, so
@@ -773,7 +777,7 @@ public class GameController_TLC2 : MonoBehaviour {
 	public void MainMenuClicked() {
 		clickSound();
 		levelRestart = false;
-		
+		Time.timeScale = 1;
 		Application.LoadLevel ("LevelSelectionMapNew");
 		if(PlayerPrefs.GetString("AdsFree") == "False" && Application.platform == RuntimePlatform.Android){
 			AdsManager.Instance.hideBanner();

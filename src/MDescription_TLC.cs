@@ -149,6 +149,8 @@ public class MDescription_TLC : MonoBehaviour
     public void SkipDescription(){
 
         ControlsSelectionGameplay.Static.StartBtnClick();
+        // A skip within Start's first second drops the pending conversation box and crosshair hide.
+        CancelInvoke("DescriptionCanvasActive");
 
         // For this one second the description cameras stay on; radarCamActive then switches the
         // radar on and the description cameras off.

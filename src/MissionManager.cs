@@ -313,7 +313,7 @@ public class MissionManager : MonoBehaviour {
             }
             // This branch runs every frame while health is ended, so a new Invoke is queued each
             // frame. ShowMFpanel must therefore stand being called many times. The
-            // isGameOverAdsCall flag keeps ads and the VR restart to one call.
+            // isGameOverAdsCall flag keeps ads, the VR restart and the fail event to one call.
             Invoke("ShowMFpanel", 2f);
             secondCrossHair.SetActive(false);
         }
@@ -362,7 +362,7 @@ public class MissionManager : MonoBehaviour {
                 Invoke("TurnOnFollowSound", 1f);
                 // Within 3 units of the exit, the clear panel is queued every frame the player
                 // stays there. ShowMClearedPanel relies on isGameCompleteAdsCall so the ad or
-                // next-level step runs once.
+                // next-level step and the completion event run once.
                 if (Vector3.Distance(FPSPlayerGO.transform.position, finalDestination.transform.position) < 3f)
                 {
                     Invoke("ShowMClearedPanel", 1f);
@@ -608,6 +608,8 @@ public class MissionManager : MonoBehaviour {
     public void RestartClicked()
     {
         clickSound();
+        // timeScale outlives the scene load, so a pause is ended here.
+        Time.timeScale = 1;
         // Hiding the banner after LoadLevel still runs, because the scene change takes effect at
         // the end of the frame.
         Application.LoadLevel(Application.loadedLevel);
@@ -620,6 +622,7 @@ public class MissionManager : MonoBehaviour {
     public void MainMenuClicked()
     {
         clickSound();
+        Time.timeScale = 1;
         Application.LoadLevel("LevelSelectionMapNew");
         if (PlayerPrefs.GetString("AdsFree") == "False" && Application.platform == RuntimePlatform.Android)
         {
@@ -662,8 +665,8 @@ public class MissionManager : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Can run once per frame after death, so only the first call shows ads or schedules the VR
-    /// restart.
+    /// Can run once per frame after death, so only the first call shows ads, schedules the VR
+    /// restart or sends the fail event.
     /// </summary>
     void ShowMFpanel()
     {
@@ -702,46 +705,46 @@ public class MissionManager : MonoBehaviour {
                 AdsManager.Instance.ShowInterstitail();
 
             }
-        }
 
-        // Analytics numbering: Level1_TLC to Level5_TLC report as 1 to 5, Level_TLC_1 reports as 6
-        // and Level_TLC_2 as 7. Other scenes send nothing.
-        if ((Application.loadedLevelName).ToString().Equals("Level1_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(1, "Level 1 : ", null);
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level2_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(2, "Level 2 : ", null);
+            // Analytics numbering: Level1_TLC to Level5_TLC report as 1 to 5, Level_TLC_1 reports as 6
+            // and Level_TLC_2 as 7. Other scenes send nothing.
+            if ((Application.loadedLevelName).ToString().Equals("Level1_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(1, "Level 1 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level2_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(2, "Level 2 : ", null);
 
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level3_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(3, "Level 3 : ", null);
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level4_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(4, "Level 4 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level3_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(3, "Level 3 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level4_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(4, "Level 4 : ", null);
 
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level5_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(5, "Level 5 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level5_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(5, "Level 5 : ", null);
 
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level_TLC_1"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(6, "Level 6 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level_TLC_1"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(6, "Level 6 : ", null);
 
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level_TLC_2"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(7, "Level 7: ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level_TLC_2"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(7, "Level 7: ", null);
+            }
         }
     }
     /// <summary>
-    /// Can be queued many times by Update. The cleared flags and PlayerPrefs writes repeat
-    /// harmlessly, and ads or the next level run once.
+    /// Can be queued many times by Update. The panel steps repeat harmlessly; the ads or next
+    /// level, the clear flag and the completion event run once.
     /// </summary>
     void ShowMClearedPanel()
     {
@@ -805,63 +808,63 @@ public class MissionManager : MonoBehaviour {
                 Invoke("NextClicked", 2f);
             else
                 Invoke("ShowMissionCompleteADs", 0f);
-        }
 
 
-        // Clear flags are stored as the string "true". Level_TLC_1 and Level_TLC_2 are missions 6
-        // and 7 of the level map.
-        if (Application.loadedLevelName == "Level_TLC_1")
-        {
-            PlayerPrefs.SetString("level6Clear", "true");
-        }
-        if (Application.loadedLevelName == "Level_TLC_2")
-        {
-            PlayerPrefs.SetString("level7Clear", "true");
-        }
-        if (Application.loadedLevelName == "Level_TLC_3")
-        {
-            PlayerPrefs.SetString("level3Clear", "true");
-        }
-        if (Application.loadedLevelName == "Level_TLC_4")
-        {
-            PlayerPrefs.SetString("level4Clear", "true");
-        }
-        if (Application.loadedLevelName == "Level_TLC_5")
-        {
-            PlayerPrefs.SetString("level5Clear", "true");
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level1_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(1, "Level 1 : ", null);
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level2_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(2, "Level 2 : ", null);
+            // Clear flags are stored as the string "true". Level_TLC_1 and Level_TLC_2 are missions 6
+            // and 7 of the level map.
+            if (Application.loadedLevelName == "Level_TLC_1")
+            {
+                PlayerPrefs.SetString("level6Clear", "true");
+            }
+            if (Application.loadedLevelName == "Level_TLC_2")
+            {
+                PlayerPrefs.SetString("level7Clear", "true");
+            }
+            if (Application.loadedLevelName == "Level_TLC_3")
+            {
+                PlayerPrefs.SetString("level3Clear", "true");
+            }
+            if (Application.loadedLevelName == "Level_TLC_4")
+            {
+                PlayerPrefs.SetString("level4Clear", "true");
+            }
+            if (Application.loadedLevelName == "Level_TLC_5")
+            {
+                PlayerPrefs.SetString("level5Clear", "true");
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level1_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(1, "Level 1 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level2_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(2, "Level 2 : ", null);
 
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level3_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(3, "Level 3 : ", null);
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level4_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(4, "Level 4 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level3_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(3, "Level 3 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level4_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(4, "Level 4 : ", null);
 
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level5_TLC"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(5, "Level 5 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level5_TLC"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(5, "Level 5 : ", null);
 
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level_TLC_1"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(6, "Level 6 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level_TLC_1"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(6, "Level 6 : ", null);
 
-        }
-        if ((Application.loadedLevelName).ToString().Equals("Level_TLC_2"))
-        {
-            UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(7, "Level 7 : ", null);
+            }
+            if ((Application.loadedLevelName).ToString().Equals("Level_TLC_2"))
+            {
+                UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(7, "Level 7 : ", null);
 
+            }
         }
     }
 

@@ -119,7 +119,9 @@ public class MobileAttackEnemyAI : MonoBehaviour
 		} else {
 			if (GetComponent<Animation> ().IsPlaying ("HitFromFront") && !getInDestSelectionSequential) {
 				myFireEffect.SetActive (false);
-				Invoke ("SelectRandomAttackPoint", 0.5f);
+				// One pending call at a time, so the hit moves the enemy on by a single point.
+				CancelInvoke ("SelectLinearAttackPoint");
+				Invoke ("SelectLinearAttackPoint", 0.5f);
 
 			}
 		}

@@ -99,7 +99,7 @@ public class OnCompletionLevel3 : MonoBehaviour
 		if (VR_nonVRSelector.isVR_Control) {
 			heliView_Vr.SetActive (true);
 			MC_Camera_Vr.SetActive (true);
-            ControlsSelectionGameplay.Static.Non_Vr_FPsCam.SetActive(true);
+            ControlsSelectionGameplay.Static.Non_Vr_FPsCam.SetActive(false);
 		} else {
 			heliView.SetActive (true);
 			MC_Camera.SetActive (true);

@@ -178,13 +178,14 @@ public class OpenPrisonerDoor : MonoBehaviour
     }
 
     /// <summary>
-    /// The objective arrow and distance text come back only if the player is still alive.
+    /// The objective arrow and distance text come back only if the player is still alive and the
+    /// mission is not cleared.
     /// </summary>
     public void GivePlayerControl()
     {
         if (Application.loadedLevelName == "Level1_TLC" || Application.loadedLevelName == "Level2_TLC" || Application.loadedLevelName == "Level3_TLC" || Application.loadedLevelName == "Level4_TLC" || Application.loadedLevelName == "Level5_TLC")
         {
-            if (!GameController_TLC2.isPlayerHealthEnded)
+            if (!GameController_TLC2.isPlayerHealthEnded && !GameController_TLC2.isMCleared)
             {
                 print("GameController_TLC2");
                 arrowHeadGO.SetActive(true);
@@ -193,7 +194,7 @@ public class OpenPrisonerDoor : MonoBehaviour
         }
         else
         {
-            if (!MissionManager.isPlayerHealthEnded)
+            if (!MissionManager.isPlayerHealthEnded && !MissionManager.isMCleared)
             {
                 print("MissionManager");
                 arrowHeadGO.SetActive(true);

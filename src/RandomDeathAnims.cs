@@ -33,8 +33,8 @@ public bool AddScore = true;
 		GameObject.Find("GameController").GetComponent<GameController>().enemyKilled++;
 		}
 		timerOver = false;
-		// Throws if no object has that name, which would stop the rest of Start; renaming lets the
-		// next Find reach another clone.
+		// Renaming lets the next Find reach another clone.
+		if(GameObject.Find("WhiteBlood 1(Clone)"))
 		GameObject.Find("WhiteBlood 1(Clone)").name="WhiteBlood(Clone)";
 		
 	}
@@ -43,6 +43,7 @@ public bool AddScore = true;
 	void Update () {
 	if(!timerOver)
 		{
+		  if(GameObject.Find("WhiteBlood 1(Clone)"))
 		  GameObject.Find("WhiteBlood 1(Clone)").name="WhiteBlood(Clone)";
 		  // Queued every frame until the first call ends the timer, so renaming runs for about one
 		  // second.

@@ -48,12 +48,10 @@ public class RocketHitDetection : MonoBehaviour {
 	OnScreenBloodEffectTankGO.GetComponent<OnscreenBlood>().tankHit();
 	
 	
-	// The short delay lets the hit effects start before the rocket goes.
-	Destroy(gameObject,0.3f);
-	
-	
 	
 	}
 	
+	// Whatever was hit, the rocket goes; the short delay lets the hit effects start first.
+	Destroy(gameObject,0.3f);
 	}
 }

@@ -201,6 +201,8 @@ public class StoreController : MonoBehaviour
 	void Start () 
 	{	
 		Time.timeScale = 1;
+		// The counter flags are static: a count left running by an earlier visit ends here.
+		cashCounterBool = healthCounterBool = false;
 				
 		Weapon_Btn_BG.sprite = Buttons_BG_Selected;
 		Armour_Btn_BG.sprite = Buttons_BG;

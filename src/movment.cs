@@ -87,7 +87,7 @@ public class movment : MonoBehaviour
 	void OnGUI(){
 		if (Application.platform == RuntimePlatform.WindowsEditor) {
 
-			if(GUI.Button(new Rect (Screen.width * 0.1f, Screen.height * 0.2f, Screen.width * 0.065f, Screen.width * 0.07f), "Left")){
+			if(GUI.RepeatButton(new Rect (Screen.width * 0.1f, Screen.height * 0.2f, Screen.width * 0.065f, Screen.width * 0.07f), "Left")){
 				RightArrow.SetActive (true);
 				RightGlow.SetActive (true);
 				print("distance from left: "+(transform.position - Ltarget.transform.position).sqrMagnitude);
@@ -97,7 +97,7 @@ public class movment : MonoBehaviour
 					moveLeft = true;
 				}
 			}
-			else if(GUI.Button(new Rect (Screen.width * 0.9f, Screen.height * 0.3f, Screen.width * 0.065f, Screen.width * 0.07f), "Right")){
+			else if(GUI.RepeatButton(new Rect (Screen.width * 0.9f, Screen.height * 0.3f, Screen.width * 0.065f, Screen.width * 0.07f), "Right")){
 				leftArrow.SetActive (true);
 				leftGlow.SetActive (true);
 				print("distance from right: "+(transform.position - Rtarget.transform.position).sqrMagnitude);

@@ -121,6 +121,22 @@ public class ActorTests : GameTest
 		Assert.Empty(Host.Errors);
 	}
 
+	// L skips before the conversation box's delayed call: the box stays closed and the crosshair on.
+	[Fact]
+	public void G9_EarlySkip()
+	{
+		var m = Scene("Level1_TLC", () =>
+		{
+			Rig(); Go("Crosshair(Clone)").AddComponent<GUITexture>();
+			var d = Make<MDescription_TLC>("DescriptionCamera descConvoBox gamePlayCanvas");
+			d.cameraPositions = new[] { Go("View0") }; d.DescriptionSounds = new GameObject[0];
+			return d;
+		});
+		Host.Frame();
+		Host.PressKey(KeyCode.L); Host.Run(1.5f);
+		Assert.True(m.gamePlayCanvas.activeSelf && !m.descConvoBox.activeSelf && m.crossHairClone.GetComponent<GUITexture>().enabled);
+	}
+
 	[Fact]
 	public void G10_Endings()
 	{
@@ -141,6 +157,10 @@ public class ActorTests : GameTest
 
 		Host.Reset();
 		VR_nonVRSelector.isVR_Control = true;
+		e = Scene("Level3_TLC", () => { Rig(); Controller(); Go("Crosshair(Clone)"); return Make<OnCompletionLevel3>("heliView heliView_Vr MC_Camera MC_Camera_Vr"); });
+		Host.Run(2.8f);
+		Assert.True(e.heliView_Vr.activeSelf && e.MC_Camera_Vr.activeSelf && !ControlsSelectionGameplay.Static.Non_Vr_FPsCam.activeSelf);
+		Host.Reset();
 		var f = Scene("Level5_TLC", () =>
 		{
 			Rig(); Controller(); Go("Crosshair(Clone)");
@@ -215,6 +235,8 @@ public class ActorTests : GameTest
 		player.transform.position = p.transform.position + new Vector3(0, 0, 2);
 		Host.Frame();
 		Assert.True(Playing(p, "idle"));
+		d.arrowHeadGO.SetActive(false); d.distanceText.SetActive(false); GameController_TLC2.isMCleared = true; d.SkipTypingText();
+		Assert.False(d.arrowHeadGO.activeSelf || d.distanceText.activeSelf);
 
 		Host.Reset();
 		Scene("Level_TLC_1", () =>
@@ -312,8 +334,9 @@ public class ActorTests : GameTest
 		Host.Run(2);
 		Assert.True(Playing(l, "attack") && !GameObject.Find("Dead1"));
 		Assert.Equal(new Vector3(0, 0.2f, 0), GameObject.Find("Ammo(Clone)").transform.position);
-		Host.Run(2.5f);
-		Assert.True(Playing(l, "run"));
+		l.GetComponent<Animation>().Play("HitFromFront"); Host.Run(0.6f);
+		l.GetComponent<Animation>().Stop(); Host.Run(0.55f);
+		Assert.True(Playing(l, "run") && !l.myFireEffect.activeSelf);
 		Assert.Equal(new Vector3(10, 0, -25), l.GetComponent<NavMeshAgent>().destination);
 		Assert.Empty(Host.Errors);
 
@@ -387,6 +410,10 @@ public class ActorTests : GameTest
 		Assert.False(r);
 		Host.Run(1.3f);
 		Assert.False(blood.bloodOverlay.activeSelf);
+		r = UnityEngine.Object.Instantiate(t.rocketPrefab);
+		r.SendMessage("OnCollisionEnter", new Collision { gameObject = Go("Wall"), contacts = new[] { new ContactPoint() } });
+		Host.Run(0.3f);
+		Assert.True(!r && !blood.bloodOverlay.activeSelf && GameObject.FindGameObjectsWithTag("Rocket").Length == 0);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -503,17 +530,14 @@ public class ActorTests : GameTest
 	{
 		Host.Platform = RuntimePlatform.WindowsEditor;
 		var j = Jeep();
-		Host.Click("Right");
-		Host.Frame(2);
+		// A button held down moves the player until it is let go.
+		void Hold(string button, int frames) { Host.HeldLabels.Add(button); Host.Frame(frames); Host.HeldLabels.Clear(); Host.Frame(2); }
+		Hold("Right", 10);
 		Assert.True(j.leftArrow.activeSelf && j.leftGlow.activeSelf);
-		Assert.Equal(0.01f, j.transform.position.x, 4);
-		Host.Click("Left");
-		Host.Frame(2);
+		Assert.Equal(0.1f, j.transform.position.x, 4);
+		Hold("Left", 30);
 		Assert.True(j.RightArrow.activeSelf && j.RightGlow.activeSelf);
-		Assert.Equal(0, j.transform.position.x, 4);
-		Host.Click("Left");
-		Host.Frame(2);
-		Assert.Equal(-0.01f, j.transform.position.x, 4);
+		Assert.Equal(-0.2f, j.transform.position.x, 4);
 	}
 
 	[Fact]

@@ -19,6 +19,7 @@ public class MissionTests : GameTest
 	void AtExit() { S["Player"].transform.position = S["finalDestination"].transform.position; }
 	void Escape() { Host.ReleaseKey(KeyCode.Escape); Host.Frame(); }
 	static bool Sent(string start) { return AnalyticsEvent.Sent.Exists(s => s.StartsWith(start)); }
+	static void SentOnce(string start) { Assert.Single(AnalyticsEvent.Sent, s => s.StartsWith(start)); }
 
 	// Loads a level whose mission controller is T and runs its Start.
 	T Level<T>(string level) where T : MonoBehaviour { return (T)Level(level, typeof(T)); }
@@ -183,7 +184,8 @@ public class MissionTests : GameTest
 		Assert.False(On("GamePlayBtnPanel"));
 		Assert.False(S["Player"].GetComponent<InputControl>().enabled);
 		Assert.Equal("true", PlayerPrefs.GetString("level1Clear"));
-		Assert.Contains("LevelComplete 1", AnalyticsEvent.Sent);
+		Host.Run(1);
+		SentOnce("LevelComplete 1");
 		var c = Level<GameController_TLC2>("Level2_TLC");
 		var gate = Go("Gate", false); c.level2AfterKeyColActivations = new[] { gate };
 		var key = Go("Key").AddComponent<CollectItemL2>(); var briefcase = Go("Briefcase").AddComponent<CollectItemL2>();
@@ -226,6 +228,9 @@ public class MissionTests : GameTest
 		Assert.Equal("00:08", Txt("BombTime"));
 		Assert.False(On("bomb"));
 		Assert.Equal(1000f, P.hitPoints);
+		GameController_TLC2.isMCleared = true; Host.Frame(3);
+		Assert.True(On("missionClearPanel"));
+		SentOnce("LevelComplete 3");
 	}
 
 	[Fact]
@@ -265,8 +270,9 @@ public class MissionTests : GameTest
 		Assert.True(On("gamePlayCanvas") && On("nonVRfps"));
 		((GameController_TLC2)C).NextClicked(); Host.Frame(2);
 		Assert.False(On("gamePlayCanvas"));
-		((GameController_TLC2)C).MainMenuClicked(); Host.Frame();
+		((GameController_TLC2)C).PauseToggle(); ((GameController_TLC2)C).MainMenuClicked(); Host.Frame();
 		Assert.Equal("LevelSelectionMapNew", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 		var order = new[] { "Level1_TLC", "Level2_TLC", "Level3_TLC", "Level4_TLC", "Level5_TLC", "Level_TLC_1" };
 		for (int i = 0; i < 5; i++)
 		{
@@ -298,6 +304,8 @@ public class MissionTests : GameTest
 		Assert.False(On("HintForPlayerMissionCompletion"));
 		Assert.False(S["Player"].GetComponent<InputControl>().enabled);
 		Assert.Equal("true", PlayerPrefs.GetString("level6Clear"));
+		Host.Run(0.5f);
+		SentOnce("LevelComplete 6");
 		m.NextClicked();
 		Assert.True(On("loadingRotator"));
 		Host.Frame(2);
@@ -307,12 +315,15 @@ public class MissionTests : GameTest
 		Host.Run(2f);
 		Assert.True(On("missionFailedPanel"));
 		Assert.Equal("False", PlayerPrefs.GetString("FirstTimeInstall"));
-		Assert.True(Sent("LevelFail 7"));
+		Host.Run(0.5f);
+		SentOnce("LevelFail 7");
 		for (int i = 1; i <= 5; i++)
 		{
 			typeof(MissionManager).GetMethod("Level" + i + "Load").Invoke(C, null); Host.Frame(2);
 			Assert.Equal("Level_TLC_" + i, Application.loadedLevelName);
 		}
+		Escape(); ((MissionManager)C).MainMenuClicked(); Host.Frame();
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -345,8 +356,10 @@ public class MissionTests : GameTest
 		Host.Run(0.2f);
 		Assert.True(On("missionFailedPanel"));
 		Assert.Contains("Event Achievement/MissionFailed/Mission2Failed/2", hits);
-		Level<GameController_TLC>("Level3_TLC");
+		Level<GameController_TLC>("Level3_TLC").PauseToggle();
 		Assert.Equal("00:10", Txt("BombTime"));
+		((GameController_TLC)C).MainMenuClicked(); Host.Frame();
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -285,12 +285,15 @@ public class StoreTests : GameTest
 	[Fact]
 	public void M9_StoreNavigation()
 	{
+		PlayerPrefs.SetInt("TotalCash", 5000);
 		Open();
+		s.BuyGun(2);
 		s.BackSceneClicked();
 		Host.Frame();
 		Assert.Equal("MainMenu 1", Application.loadedLevelName);
 		Host.LoadScene("NEWStore");
 		Host.Frame();
+		Assert.False(s.cashFlasher.activeSelf);
 		s.ArmourClicked();
 		s.NextSceneClicked();
 		Assert.False(StoreController.isWeaponSelected || StoreController.isArmourSelected || StoreController.isHealthKitSelected || StoreController.isBulletsSelected || StoreController.isCoinsSelected);

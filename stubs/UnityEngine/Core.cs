@@ -94,6 +94,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Inv { b = this, m = methodName, due = Host.now + time, early = time == 0 && !updated }); }
+        public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(x => x.b == this && x.m == methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCo(this, routine); }
         public static void print(object message) { Debug.Log(message); }
     }

@@ -17,6 +17,7 @@ namespace UnityEngine
         public static List<Vector2> Touches = new List<Vector2>();
         public static RuntimePlatform Platform = RuntimePlatform.LinuxPlayer;
         public static bool Gyroscope;
+        public static HashSet<string> HeldLabels = new HashSet<string>();
         public static int ScreenWidth = 800, ScreenHeight = 480;
         public static bool Quit;
         public static List<string> OpenedURLs = new List<string>(), Log = new List<string>(), Errors = new List<string>(), AndroidPackages = new List<string>();
@@ -52,7 +53,7 @@ namespace UnityEngine
             Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0;
             foreach (var s in new[] { down, up, nextDown, nextUp }) s.Clear();
             buttons.Clear(); nextButtons.Clear(); clicks.Clear(); nextClicks.Clear();
-            Joysticks = new string[0]; Touches.Clear(); Platform = RuntimePlatform.LinuxPlayer; Gyroscope = false; ScreenWidth = 800; ScreenHeight = 480;
+            Joysticks = new string[0]; Touches.Clear(); Platform = RuntimePlatform.LinuxPlayer; Gyroscope = false; HeldLabels.Clear(); ScreenWidth = 800; ScreenHeight = 480;
             Quit = false; OpenedURLs.Clear(); Log.Clear(); Errors.Clear(); AndroidPackages.Clear();
             SceneBuilder = null; BuildScenes.Clear(); Application.loadedLevelName = ""; Application.loadedLevel = 0;
             Application.targetFrameRate = -1; QualitySettings.vSyncCount = 1; Screen.sleepTimeout = -2;

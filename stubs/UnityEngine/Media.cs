@@ -11,6 +11,8 @@ namespace UnityEngine
         public static List<string> Drawn = new List<string>();
         public static void Label(Rect position, string text) { Drawn.Add(text); }
         public static bool Button(Rect position, string text) { Drawn.Add(text); return Host.clicks.Remove(text); }
+        // True in each frame while the host holds that label down.
+        public static bool RepeatButton(Rect position, string text) { Drawn.Add(text); return Host.HeldLabels.Contains(text); }
     }
     public class GUISkin : Object { }
     public class Texture : Object { }
