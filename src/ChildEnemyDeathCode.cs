@@ -17,9 +17,9 @@ public class ChildEnemyDeathCode : MonoBehaviour {
 		// Destroy is deferred to the end of the frame, so the transform is still readable by the
 		// lines below.
 		Destroy(enemyToBeDestroyed);
-		GameObject go=(GameObject)Instantiate(DeadBodyReplacement,enemyToBeDestroyed.transform.position,enemyToBeDestroyed.transform.rotation);
+		GameObject go=Instantiate(DeadBodyReplacement,enemyToBeDestroyed.transform.position,enemyToBeDestroyed.transform.rotation);
 		go.transform.localScale = myScale;
-		bloodEffect=(GameObject)Instantiate(bloodPrefab,enemyToBeDestroyed.transform.position+new Vector3(0, 1.5f, 0),enemyToBeDestroyed.transform.rotation);
+		bloodEffect=Instantiate(bloodPrefab,enemyToBeDestroyed.transform.position+new Vector3(0, 1.5f, 0),enemyToBeDestroyed.transform.rotation);
 		if(stopTank){
 			// Needs a hoMove on this same object when stopTank is set.
 			gameObject.GetComponent<hoMove>().ChangeSpeed(0);

@@ -61,7 +61,7 @@ public class ControllerSensitivity : MonoBehaviour
 			
             // Unity can list an empty name for a gamepad that was unplugged, so an empty first
             // entry counts as no gamepad.
-            if (sticks[0].ToString().Equals(string.Empty))
+            if (sticks[0].Equals(string.Empty))
             {
                 GamepadButton.interactable = false;
                 GamepadConnectedText.SetActive(false);
@@ -111,7 +111,7 @@ public class ControllerSensitivity : MonoBehaviour
             {
                 string[] sticks = Input.GetJoystickNames();
                 Debug.Log(sticks[0]);
-                if (sticks[0].ToString().Equals(string.Empty))
+                if (sticks[0].Equals(string.Empty))
                 {
                     InputControl.PlayWithTouchControls = true;
                     InputControl.PlayWithGamepad = false;

@@ -213,7 +213,7 @@ public class GameController_TLC : MonoBehaviour
 	{
 		// Health is scaled against 1000 hit points: 1000 fills the bar and 250 fills a quarter of
 		// it. The 1000 damage applied by the bomb empties it.
-		healthBarFG.GetComponent<UnityEngine.UI.Image>().fillAmount = (float)FPSPlayer_script.hitPoints/1000;
+		healthBarFG.GetComponent<UnityEngine.UI.Image>().fillAmount = FPSPlayer_script.hitPoints/1000;
 
 		if(isPlayerHealthEnded)
 		{

@@ -174,26 +174,26 @@ public class GameController_TLC2 : MonoBehaviour {
 	
 	void Start() {
 		
-		if(Application.loadedLevelName.ToString().Equals("Level1_TLC")){
+		if(Application.loadedLevelName.Equals("Level1_TLC")){
 			AnalyticsEvent.LevelStart(1);
 		}
 		
-		if(Application.loadedLevelName.ToString().Equals("Level2_TLC")){
+		if(Application.loadedLevelName.Equals("Level2_TLC")){
 			AnalyticsEvent. LevelStart (2);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level3_TLC")){
+		if(Application.loadedLevelName.Equals("Level3_TLC")){
 			AnalyticsEvent.LevelStart(3);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level4_TLC")){
+		if(Application.loadedLevelName.Equals("Level4_TLC")){
 			AnalyticsEvent.LevelStart(4);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level5_TLC")){
+		if(Application.loadedLevelName.Equals("Level5_TLC")){
 			AnalyticsEvent.LevelStart(5);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level_TLC_1")){
+		if(Application.loadedLevelName.Equals("Level_TLC_1")){
 			AnalyticsEvent.LevelStart(6);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level_TLC_2")){
+		if(Application.loadedLevelName.Equals("Level_TLC_2")){
 			AnalyticsEvent.LevelStart(7);
 		}
 		
@@ -353,8 +353,7 @@ public class GameController_TLC2 : MonoBehaviour {
 	}
 	
 	void Update() {
-		// Divides hitPoints by 1000, so a full bar is 1000 points. Whether this is float or
-		// integer division depends on how FPSPlayer declares hitPoints.
+		// Divides hitPoints by 1000, so a full bar is 1000 points.
 		healthBarFG.GetComponent<Image>().fillAmount = (FPSPlayer_script.hitPoints/1000) ;
 		txtHealthKitsRemaining.text = string.Empty + PlayerPrefs.GetInt("TotalHealthKits") ;
 		
@@ -882,26 +881,26 @@ public class GameController_TLC2 : MonoBehaviour {
 		};
 		// Analytics level numbers are 1–5 for the story scenes and 6–7 for Level_TLC_1 and
 		// Level_TLC_2. Start and ShowMClearedPanel use the same mapping.
-		if(Application.loadedLevelName.ToString().Equals("Level1_TLC")){
+		if(Application.loadedLevelName.Equals("Level1_TLC")){
 			AnalyticsEvent.LevelFail(1,"LevelNumber",gameData);
 		}
 		
-		if(Application.loadedLevelName.ToString().Equals("Level2_TLC")){
+		if(Application.loadedLevelName.Equals("Level2_TLC")){
 			AnalyticsEvent.LevelFail(2,"LevelNumber",gameData);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level3_TLC")){
+		if(Application.loadedLevelName.Equals("Level3_TLC")){
 			AnalyticsEvent.LevelFail(3,"LevelNumber",gameData);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level4_TLC")){
+		if(Application.loadedLevelName.Equals("Level4_TLC")){
 			AnalyticsEvent.LevelFail(4,"LevelNumber",gameData);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level5_TLC")){
+		if(Application.loadedLevelName.Equals("Level5_TLC")){
 			AnalyticsEvent.LevelFail(5,"LevelNumber",gameData);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level_TLC_1")){
+		if(Application.loadedLevelName.Equals("Level_TLC_1")){
 			AnalyticsEvent.LevelFail(6,"LevelNumber",gameData);
 		}
-		if(Application.loadedLevelName.ToString().Equals("Level_TLC_2")){
+		if(Application.loadedLevelName.Equals("Level_TLC_2")){
 			AnalyticsEvent.LevelFail(7,"LevelNumber",gameData);
 		}
 		
@@ -1075,27 +1074,27 @@ public class GameController_TLC2 : MonoBehaviour {
 		}
 		
 		
-			if(Application.loadedLevelName.ToString().Equals("Level1_TLC")){
+			if(Application.loadedLevelName.Equals("Level1_TLC")){
 				AnalyticsEvent.LevelComplete(1);
 				}
 			
 			
-			if(Application.loadedLevelName.ToString().Equals("Level2_TLC")){
+			if(Application.loadedLevelName.Equals("Level2_TLC")){
 				AnalyticsEvent.LevelComplete(2);
 			}
-			if(Application.loadedLevelName.ToString().Equals("Level3_TLC")){
+			if(Application.loadedLevelName.Equals("Level3_TLC")){
 				AnalyticsEvent.LevelComplete(3);
 			}
-			if(Application.loadedLevelName.ToString().Equals("Level4_TLC")){
+			if(Application.loadedLevelName.Equals("Level4_TLC")){
 				AnalyticsEvent.LevelComplete(4);
 			}
-			if(Application.loadedLevelName.ToString().Equals("Level5_TLC")){
+			if(Application.loadedLevelName.Equals("Level5_TLC")){
 				AnalyticsEvent.LevelComplete(5);
 			}
-			if(Application.loadedLevelName.ToString().Equals("Level_TLC_1")){
+			if(Application.loadedLevelName.Equals("Level_TLC_1")){
 				AnalyticsEvent.LevelComplete(6);
 			}
-			if(Application.loadedLevelName.ToString().Equals("Level_TLC_2")){
+			if(Application.loadedLevelName.Equals("Level_TLC_2")){
 				AnalyticsEvent.LevelComplete(7);
 			}
 		

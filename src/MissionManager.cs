@@ -279,8 +279,7 @@ public class MissionManager : MonoBehaviour {
 
 
 		// The fill is a fraction of the 1000 maximum that the refill code caps to. Example: 450
-		// hit points gives a fill of 0.45. If hitPoints is an integer type, this division
-		// truncates to 0 for anything below 1000.
+		// hit points gives a fill of 0.45.
 		healthBarFG.GetComponent<Image>().fillAmount = (FPSPlayer_script.hitPoints / 1000);
 		txtHealthKitsRemaining.text = "" + PlayerPrefs.GetInt ("TotalHealthKits");
 
@@ -708,35 +707,35 @@ public class MissionManager : MonoBehaviour {
 
             // Analytics numbering: Level1_TLC to Level5_TLC report as 1 to 5, Level_TLC_1 reports as 6
             // and Level_TLC_2 as 7. Other scenes send nothing.
-            if ((Application.loadedLevelName).ToString().Equals("Level1_TLC"))
+            if (Application.loadedLevelName.Equals("Level1_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(1, "Level 1 : ", null);
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level2_TLC"))
+            if (Application.loadedLevelName.Equals("Level2_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(2, "Level 2 : ", null);
 
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level3_TLC"))
+            if (Application.loadedLevelName.Equals("Level3_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(3, "Level 3 : ", null);
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level4_TLC"))
+            if (Application.loadedLevelName.Equals("Level4_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(4, "Level 4 : ", null);
 
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level5_TLC"))
+            if (Application.loadedLevelName.Equals("Level5_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(5, "Level 5 : ", null);
 
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level_TLC_1"))
+            if (Application.loadedLevelName.Equals("Level_TLC_1"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(6, "Level 6 : ", null);
 
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level_TLC_2"))
+            if (Application.loadedLevelName.Equals("Level_TLC_2"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelFail(7, "Level 7: ", null);
             }
@@ -832,35 +831,35 @@ public class MissionManager : MonoBehaviour {
             {
                 PlayerPrefs.SetString("level5Clear", "true");
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level1_TLC"))
+            if (Application.loadedLevelName.Equals("Level1_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(1, "Level 1 : ", null);
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level2_TLC"))
+            if (Application.loadedLevelName.Equals("Level2_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(2, "Level 2 : ", null);
 
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level3_TLC"))
+            if (Application.loadedLevelName.Equals("Level3_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(3, "Level 3 : ", null);
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level4_TLC"))
+            if (Application.loadedLevelName.Equals("Level4_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(4, "Level 4 : ", null);
 
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level5_TLC"))
+            if (Application.loadedLevelName.Equals("Level5_TLC"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(5, "Level 5 : ", null);
 
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level_TLC_1"))
+            if (Application.loadedLevelName.Equals("Level_TLC_1"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(6, "Level 6 : ", null);
 
             }
-            if ((Application.loadedLevelName).ToString().Equals("Level_TLC_2"))
+            if (Application.loadedLevelName.Equals("Level_TLC_2"))
             {
                 UnityEngine.Analytics.Experimental.AnalyticsEvent.LevelComplete(7, "Level 7 : ", null);
 

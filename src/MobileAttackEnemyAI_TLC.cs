@@ -216,7 +216,7 @@ public class MobileAttackEnemyAI_TLC : MonoBehaviour
 		// The int range gives 3 or 4.
 		randomAttackAnimNum = UnityEngine.Random.Range (3, 5);
 		// The method reschedules itself every 7 to 13 seconds, so one call is always pending.
-		Invoke ("ChangeRandomAttackNum",(float)UnityEngine.Random.Range(7,14));
+		Invoke ("ChangeRandomAttackNum",UnityEngine.Random.Range(7,14));
 
 	}
 }

@@ -85,7 +85,7 @@ public class NewVR_ControllerSensitivity : MonoBehaviour
             string[] temp = Input.GetJoystickNames();
             Debug.Log(temp[0]);
 
-            if(temp[0].ToString().Equals(string.Empty)==true)
+            if(temp[0].Equals(string.Empty)==true)
             {
                 GamepadButton.interactable = false;
                 GamepadConnectedText.SetActive(false);
@@ -141,7 +141,7 @@ public class NewVR_ControllerSensitivity : MonoBehaviour
                 string[] temp = Input.GetJoystickNames();
                 Debug.Log(temp[0]);
 
-                if (temp[0].ToString().Equals(string.Empty)==true)
+                if (temp[0].Equals(string.Empty)==true)
                 {
                     InputControl.PlayWithGyrocontrols = true;
                     InputControl.PlayWithGamepad = false;
@@ -293,7 +293,7 @@ public class NewVR_ControllerSensitivity : MonoBehaviour
     {
         InputControl.PlayWithGyrocontrols = GyroToggleButton.isOn;
 
-        SliderVal.SetActive(GyroToggleButton.isOn?false:true);
+        SliderVal.SetActive(!GyroToggleButton.isOn);
         DeactiveSlider.SetActive(GyroToggleButton.isOn);
 
     }
