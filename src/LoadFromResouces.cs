@@ -13,8 +13,6 @@ public class LoadFromResouces : MonoBehaviour {
     void Awake()
     {
 
-        Renderer rend = gameObject.GetComponent<Renderer>();
-
         // Loads by path relative to a Resources folder, without extension; a missing or
         // non-texture asset gives null.
         Mytexture = Resources.Load(nameOfTexture) as Texture;

@@ -27,7 +27,7 @@ public class PlayerHideOutEffects : MonoBehaviour
 		{
 			// Always spawns AllEffects[0], at a random position but with the first position's
 			// rotation.
-			GameObject temp = Instantiate (AllEffects [0], effectPositions[Random.Range(0,effectPositions.Length)].transform.position, effectPositions [0].transform.rotation) as GameObject;
+			Instantiate (AllEffects [0], effectPositions[Random.Range(0,effectPositions.Length)].transform.position, effectPositions [0].transform.rotation);
 			Invoke ("EffectProduction", Random.Range (minTimeInterval, maxTimeInterval));
 		}
 	}

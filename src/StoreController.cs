@@ -504,7 +504,7 @@ public class StoreController : MonoBehaviour
 			STatic.health = PlayerPrefs.GetInt("TotalHealthKits");
 			// The counter animates from the old total to old plus pack size, for example 10 + 5 →
 			// 15.
-			STatic.healthtemp = PlayerPrefs.GetInt("TotalHealthKits") + giveHealthKits[healthKitCounter];;
+			STatic.healthtemp = PlayerPrefs.GetInt("TotalHealthKits") + giveHealthKits[healthKitCounter];
 			
 			PlayerPrefs.SetString("HealthKit" + healthKitCounter + "Bought", "True");
 			

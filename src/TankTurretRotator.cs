@@ -44,7 +44,7 @@ public class TankTurretRotator : MonoBehaviour
 	void FireOneRocket(){
 if(!oneRocketFire)
 		{
-			GameObject mymyRocket =Instantiate(rocketPrefab, rocketInsPoint.position,rocketInsPoint.rotation);
+			Instantiate(rocketPrefab, rocketInsPoint.position,rocketInsPoint.rotation);
 			oneRocketFire=true;
 			
 		}
