@@ -120,7 +120,7 @@ public class MissionManager : MonoBehaviour {
     public GameObject StampSoundGO;
 
 	//Loading Var
-    AsyncOperation asyncvar = null;
+    AsyncOperation asyncLoad = null;
 
     public GameObject loadingRotator;
     public GameObject RewardedVideoDialogueGO;
@@ -629,30 +629,30 @@ public class MissionManager : MonoBehaviour {
         }
     }
     /// <summary>
-    /// asyncvar guards against starting a second asynchronous load while one is running.
+    /// asyncLoad guards against starting a second asynchronous load while one is running.
     /// Level_TLC_5 has no next level here.
     /// </summary>
     public void NextClicked()
     {
-        if (Application.loadedLevelName == "Level_TLC_1" && asyncvar ==null)
+        if (Application.loadedLevelName == "Level_TLC_1" && asyncLoad ==null)
         {
 			clickSound();
 			loadingRotator.SetActive (true);
 			LoadLevel ("Level_TLC_2");
         }
-        if (Application.loadedLevelName == "Level_TLC_2" && asyncvar ==null)
+        if (Application.loadedLevelName == "Level_TLC_2" && asyncLoad ==null)
         {
             clickSound();
 			loadingRotator.SetActive (true);
 			LoadLevel("Level1_TLC");
         }
-        if (Application.loadedLevelName == "Level_TLC_3" && asyncvar ==null)
+        if (Application.loadedLevelName == "Level_TLC_3" && asyncLoad ==null)
         {
 			clickSound();
 			loadingRotator.SetActive (true);
 			LoadLevel("Level_TLC_4");
         }
-        if (Application.loadedLevelName == "Level_TLC_4" && asyncvar ==null)
+        if (Application.loadedLevelName == "Level_TLC_4" && asyncLoad ==null)
         {
 			clickSound();
 			loadingRotator.SetActive (true);
@@ -792,7 +792,7 @@ public class MissionManager : MonoBehaviour {
 
         // This Escape check happens only inside an Invoke callback, so it fires only if Escape is
         // released in the same frame.
-        if(Input.GetKeyUp(KeyCode.Escape) && asyncvar == null)
+        if(Input.GetKeyUp(KeyCode.Escape) && asyncLoad == null)
 			Application.LoadLevel ("MainMenu 1");	
 		
 
@@ -933,19 +933,19 @@ public class MissionManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Load() is called as a plain method, so the coroutine body never runs. asyncvar alone tracks
+	/// Load() is called as a plain method, so the coroutine body never runs. asyncLoad alone tracks
 	/// the load.
 	/// </summary>
 	public void LoadLevel( string name)
 	{
-		asyncvar = Application.LoadLevelAsync(name);
+		asyncLoad = Application.LoadLevelAsync(name);
 		Load ();
 	}
 
 	IEnumerator Load()
 	{
 
-		yield return asyncvar;
+		yield return asyncLoad;
 				
 	}
 

@@ -82,10 +82,10 @@ public class NewVR_ControllerSensitivity : MonoBehaviour
         // Unity can keep an empty entry after a controller is unplugged.
         if (Input.GetJoystickNames().Length>0)
         {
-            string[] temp = Input.GetJoystickNames();
-            Debug.Log(temp[0]);
+            string[] sticks = Input.GetJoystickNames();
+            Debug.Log(sticks[0]);
 
-            if(temp[0].Equals(string.Empty)==true)
+            if(sticks[0].Equals(string.Empty)==true)
             {
                 GamepadButton.interactable = false;
                 GamepadConnectedText.SetActive(false);
@@ -138,10 +138,10 @@ public class NewVR_ControllerSensitivity : MonoBehaviour
             if(Input.GetJoystickNames().Length>0)
             {
 
-                string[] temp = Input.GetJoystickNames();
-                Debug.Log(temp[0]);
+                string[] sticks = Input.GetJoystickNames();
+                Debug.Log(sticks[0]);
 
-                if (temp[0].Equals(string.Empty)==true)
+                if (sticks[0].Equals(string.Empty)==true)
                 {
                     InputControl.PlayWithGyrocontrols = true;
                     InputControl.PlayWithGamepad = false;

@@ -42,7 +42,7 @@ public class menu : MonoBehaviour
 
     public GameObject fpsGo;
     public GameObject fps;    
-    public static int abvk = 0;
+    public static int fpsClickCount = 0;
 
     public void hidebanner()
     {
@@ -60,10 +60,10 @@ public class menu : MonoBehaviour
     public void fpsFUN()
     {
         // The overlay changes only on every second call.
-        abvk++;
-        if (abvk == 2)
+        fpsClickCount++;
+        if (fpsClickCount == 2)
         {
-            abvk = 0;
+            fpsClickCount = 0;
 
             // Instantiate names the copy "fps(Clone)". Finding it by that name reuses an overlay
             // left in the scene instead of creating a duplicate.
